@@ -1,0 +1,23 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CarCheckpoint : MonoBehaviour {
+	public Transform[] checkPointArray;
+	
+	public static int currentCheckpoint;
+	public static int currentLap;
+	
+	public static Vector3 startPos;
+	
+	public virtual void Start (){
+	
+	// The lap and checkpoint counters are static, so each race start must reset them.
+	currentCheckpoint = 0;
+	currentLap = 0;
+	
+	startPos = transform.position;
+}
+
+public virtual void Main (){
+}
+}
