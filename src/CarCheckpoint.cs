@@ -18,6 +18,17 @@ public class CarCheckpoint : MonoBehaviour {
 	startPos = transform.position;
 }
 
+public virtual void Update (){
+	// A checkpoint counts when the car comes within 3 m of it, and only the next one in order.
+	if((checkPointArray[currentCheckpoint].position - transform.position).magnitude < 3){
+		currentCheckpoint++;
+		if(currentCheckpoint == checkPointArray.Length){
+			currentCheckpoint = 0;
+			currentLap++;
+		}
+	}
+}
+
 public virtual void Main (){
 }
 }

@@ -156,9 +156,9 @@ public virtual void Update (){
 		EnemyNameR = Name2;
 	}if(myPos == EnemyPos){
 		PlayerR = UpRect;
-		PlayerNameR = Name2;
+		PlayerNameR = Name1;
 		EnemyR = DownRect;
-		EnemyNameR = Name1;
+		EnemyNameR = Name2;
 	}}
 	
 	if(start == true){
