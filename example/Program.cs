@@ -141,9 +141,10 @@ static class Program {
 		Engine.BuildScene = Scenes.Build;
 		Engine.Load("Logo");
 		while(Application.loadedLevelName != "Menu") Engine.Frame(1 / 30f);
+		Rect briefing = GameObject.Find("Briefing").GetComponent<MissionGUI>().LabelR;
 		for(int f = 1; f <= 240; f++){
 			Engine.Frame(1 / 30f);
-			if(f % 30 == 0) Console.WriteLine("briefing: " + (Scenes.At(new Rect(340, 300, 600, 200)) ?? "").Replace("\n", " "));
+			if(f % 30 == 0) Console.WriteLine("briefing: " + (Scenes.At(briefing) ?? "").Replace("\n", " "));
 		}
 		ShowMap();
 
