@@ -123,9 +123,8 @@ public virtual void StartNow (){
 public virtual void Update (){
 	if(Input.GetKeyUp(KeyCode.Escape)==true)
 	 PauseNow();
-	// Finish is started on every frame while the lap count is 2, so its steps can run more than
-	// once; the once flag keeps the prize from being paid twice.
-	if(CarCheckpoint.currentLap == 2)
+	// Finish hides the HUD at once, so it is started only once.
+	if(CarCheckpoint.currentLap == 2 && show)
 	StartCoroutine(Finish());
 	// Converts metres per second to miles per hour with 2.237, then scales the shown value by 1.5.
 	speed = Mathf.FloorToInt(rigidbody.velocity.magnitude * 2.237f*1.5f );
@@ -225,6 +224,8 @@ public virtual void OnGUI (){
 		}
 		if(GUI.Button(MainMenuR,"",MainMenu))
 		{
+			Time.timeScale = 1;
+			AudioListener.pause = false;
 			Application.LoadLevel("Menu");
 		}
 	}
@@ -257,6 +258,8 @@ public virtual void OnGUI (){
 		
 		if(GUI.Button(MenuR,"",MainMenu))
 		{
+			Time.timeScale = 1;
+			AudioListener.pause = false;
 			Application.LoadLevel("Menu");
 		}
 	}

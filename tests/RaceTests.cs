@@ -111,6 +111,7 @@ public class RaceTests : GameTest {
 		Assert.Null(Scenes.At(hud.HelpInfoR));
 		Click(hud.MainMenuR);
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.True(Time.timeScale == 1 && !AudioListener.pause);
 	}
 
 	[Fact]
@@ -151,6 +152,15 @@ public class RaceTests : GameTest {
 		Assert.Equal(61000, leaderboard.scores[0]);
 		Run(2.2f);
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Single(leaderboard.scores);
 		Assert.Equal(0, PlayerPrefs.GetInt("Rank") + PlayerPrefs.GetInt("Money"));
+
+		// Paused on the time trial screen, its menu button resumes time and audio too.
+		Race("TimeTrial");
+		CarCheckpoint.currentLap = 2;
+		Run(1.3f);
+		Escape();
+		Click(hud.MenuR);
+		Assert.True(Application.loadedLevelName == "Menu" && Time.timeScale == 1 && !AudioListener.pause);
 	}
 }
