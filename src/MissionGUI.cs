@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -23,7 +22,7 @@ public class MissionGUI : MonoBehaviour
 	{
 		native_width = 1280f;
 		native_height = 800f;
-		textToDisplay = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Defeat the two Racers", "\n "), "To Challenge Boss");
+		textToDisplay = "Defeat the two Racers" + "\n " + "To Challenge Boss";
 		yieldMin = 0.05f;
 		yieldMax = 0.25f;
 		LabelR = new Rect(0f, 0f, 0f, 0f);
@@ -61,7 +60,7 @@ public class MissionGUI : MonoBehaviour
 		{
 			if (show)
 			{
-				typeWriterText = RuntimeServices.op_Addition(typeWriterText, (object)(char)chars[i]);
+				typeWriterText += chars[i];
 				audio.PlayOneShot(typeAudio, 0.3f);
 				// Each letter waits a random time between yieldMin and yieldMax.
 				yield return new WaitForSeconds(UnityEngine.Random.Range(yieldMin, yieldMax));
