@@ -22,10 +22,10 @@ public class LevelLoad : MonoBehaviour
 	{
 		// After three seconds, fade the camera and sign in, then give the fade one second before
 		// the menu loads.
-		yield return new WaitForSeconds((float) 3);
+		yield return new WaitForSeconds(3);
 		Camera.main.SendMessage("fadeOut");
 		gameObject.SendMessage("SignIn");
-		yield return new WaitForSeconds((float) 1);
+		yield return new WaitForSeconds(1);
 		Application.LoadLevel("Menu");
 	}
 

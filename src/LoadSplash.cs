@@ -21,9 +21,9 @@ public class LoadSplash : MonoBehaviour
 	{
 		// Waits three seconds, then fades; the two-second wait lets the fade finish before the
 		// scene changes.
-		yield return new WaitForSeconds((float) 3);
+		yield return new WaitForSeconds(3);
 		gameObject.SendMessage("fadeOut");
-		yield return new WaitForSeconds((float) 2);
+		yield return new WaitForSeconds(2);
 		Application.LoadLevel("Splash");
 	}
 

@@ -36,7 +36,7 @@ public class MissionGUI : MonoBehaviour
 	{
 		// Scales the GUI from the 1280x800 layout; a 1920x1200 screen gives a scale of 1.5 on each
 		// axis.
-		Vector3 scale = new Vector3((float)Screen.width / native_width, (float)Screen.height / native_height, 1f);
+		Vector3 scale = new Vector3(Screen.width / native_width, Screen.height / native_height, 1f);
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, scale);
 		if (show && textToDisplay.Length > 0)
 		{
@@ -56,7 +56,7 @@ public class MissionGUI : MonoBehaviour
 		showText = true;
 		int i = 0;
 		char[] chars = text.ToCharArray();
-		for (int cnt = (int)chars.Length; i < cnt; i++)
+		for (int cnt = chars.Length; i < cnt; i++)
 		{
 			if (show)
 			{
