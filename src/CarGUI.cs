@@ -283,10 +283,7 @@ public virtual IEnumerator Finish (){
 		if(GameManager.GameType == "Mission"){
 		PlayerPrefs.SetString(GameManager.EnemyName,"Win");
 		if(GameManager.isBoss){
-			int Index;
-			Index = PlayerPrefs.GetInt("Mission");
-			Index +=1;
-			PlayerPrefs.SetInt("Mission",Index);
+			PlayerPrefs.SetInt("Mission",PlayerPrefs.GetInt("Mission") + 1);
 			GameManager.isBoss = false;
 		}
 		}
@@ -341,13 +338,8 @@ public virtual void PauseNow (){
 public virtual void AddPrize (){
 	if(once)
 	{
-	int RankNote;
-	RankNote = PlayerPrefs.GetInt("Rank");
-	RankNote +=1;
-	PlayerPrefs.SetInt("Rank",RankNote);
-	int thisMoney = PlayerPrefs.GetInt("Money");
-	thisMoney +=GameManager.MissionPrize;
-	PlayerPrefs.SetInt("Money",thisMoney);
+	PlayerPrefs.SetInt("Rank",PlayerPrefs.GetInt("Rank") + 1);
+	PlayerPrefs.SetInt("Money",PlayerPrefs.GetInt("Money") + GameManager.MissionPrize);
 	once=false;
 	}
 }

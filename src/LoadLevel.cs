@@ -11,10 +11,8 @@ public class LoadLevel : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		AsyncOperation asyncOperation;
 		// Yielding the operation resumes this coroutine only once the level has finished loading.
-		asyncOperation = Application.LoadLevelAsync("Level");
-		yield return asyncOperation;
+		yield return Application.LoadLevelAsync("Level");
 	}
 
 	public virtual void Update()
