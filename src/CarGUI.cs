@@ -55,7 +55,7 @@ public class CarGUI : MonoBehaviour {
 	public bool win;
 	public bool lose;
 	public long TimeMiliSec;
-	public GameObject abc;
+	public GameObject Leaderboard;
 	public int Difference;
 	
 	public bool once;
@@ -108,7 +108,7 @@ public class CarGUI : MonoBehaviour {
 
 public virtual void Start (){
 	Enemy = GameObject.FindWithTag("Enemy");
-	abc = GameObject.Find("abc");
+	Leaderboard = GameObject.Find("abc");
 	once = true;
 	Index = EnemyPicLoader.EnemyIndex;
 	Time.timeScale=1;
@@ -161,17 +161,17 @@ public virtual void Update (){
 	}}
 	
 	if(start == true){
-		// Elapsed time is truncated to whole seconds, so the last field is always 0. The first
-		// field holds minutes and the second holds seconds; for example, 125 s shows as 02:05:00.
-		int ServerTime = (int)(Time.time - starttime);
- 	  int seconds = ((int)Mathf.Floor(ServerTime / 60f ));
-		int minutes = ((int)(ServerTime % 60f));
-	  int milliseconds = ((ServerTime * 10) %10);
+		// Elapsed time is truncated to whole seconds, so the last field is always 0; for example,
+		// 125 s shows as 02:05:00.
+		int elapsed = (int)(Time.time - starttime);
+ 	  int minutes = ((int)Mathf.Floor(elapsed / 60f ));
+		int seconds = ((int)(elapsed % 60f));
+	  int milliseconds = ((elapsed * 10) %10);
 		
 		// The submitted score has whole-second precision; for example, 125 s gives 125000.
-		TimeMiliSec = ServerTime * 1000;
+		TimeMiliSec = elapsed * 1000;
 	
-		timeCounter = String.Format("{0:00}:{1:00}:{2:00}", seconds, minutes, milliseconds);
+		timeCounter = String.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, milliseconds);
 		}
 }
 
@@ -303,7 +303,7 @@ public virtual IEnumerator Finish (){
 		TimeTrial = true;
 		yield return new WaitForSeconds(2);
 		
-		abc.SendMessage("submit_scores",TimeMiliSec);
+		Leaderboard.SendMessage("submit_scores",TimeMiliSec);
 		yield return new WaitForSeconds(2);
 		
 		Application.LoadLevel("Menu");
